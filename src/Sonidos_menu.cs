@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Sonidos_menu : MonoBehaviour
+{
+    [SerializeField] public GameObject aceptar,negado,selector_normal,selector_negado;
+}
