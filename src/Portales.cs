@@ -1,5 +1,6 @@
 using UnityEngine;
 
+public enum Lado { arriba, abajo, derecha, izquierda, any }
 
 public class Portales : MonoBehaviour
 {

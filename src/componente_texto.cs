@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
+public enum Typetext { none, Shy, Shout, Angry, Scare, Horizontal, happy }
 
 [System.Serializable]
 public class Texto_SO
