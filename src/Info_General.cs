@@ -30,7 +30,7 @@ public class Info_General : MonoBehaviour
         if(!mundos.EstaVacia()){ //si la lista no esta vacia
                 if(otro_mundo.Equals("Nexus")){ //si el mundo que estoy entrando es igua a nexus solo inserta el objeto
                     ruta.InsertarUltimo(otro_mundo);
-                }else if (ruta.Anterior(ruta.getUltimo()).getDato().Equals(otro_mundo)){//contrario si el anterior del el objeto es igual al anterior
+                }else if (ruta.Anterior(ruta.getUltimo()) != null && ruta.Anterior(ruta.getUltimo()).getDato().Equals(otro_mundo)){//contrario si el anterior del el objeto es igual al anterior
                     ruta.EliminarUltimo(); //se hace una ida y vuelta
                 }else{
                     ruta.InsertarUltimo(otro_mundo); //caso caso inserta el objeto entrando

@@ -23,6 +23,7 @@ public class InputMaster
             .With("Right", "<Keyboard>/rightArrow");
         m_new_player.AddAction("Menu", InputActionType.Button, "<Keyboard>/escape");
         m_new_player.AddAction("Aceptar", InputActionType.Button, "<Keyboard>/z");
+        m_new_player.AddAction("Pausa", InputActionType.Button, "<Keyboard>/p");
 
         InputAction select = m_UIMenus.AddAction("Select", InputActionType.Button);
         select.AddBinding("<Keyboard>/upArrow");
@@ -66,6 +67,7 @@ public class InputMaster
         public InputAction Movement => m_Map["Movement"];
         public InputAction Menu => m_Map["Menu"];
         public InputAction Aceptar => m_Map["Aceptar"];
+        public InputAction Pausa => m_Map["Pausa"];
         public void Enable() { m_Map.Enable(); }
         public void Disable() { m_Map.Disable(); }
     }

@@ -75,6 +75,11 @@ public class Mundo_Container : MonoBehaviour
         }
     }
 
+    void Start()
+    {
+        Player.instancia.getinfo().entrando_a_otro_mundo(nombre);
+    }
+
     public void Generarloop(Vector3 posicion)
     {
         if(!posiciones.Contains(new Vector3(posicion.x + mapa_script.getTamanox(),posicion.y, posicion.z)))

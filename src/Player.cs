@@ -133,6 +133,7 @@ public class Player : MonoBehaviour
             //controles de el input de los botones
             Controls.new_player.Movement.performed += contex => Movement_logic(contex.ReadValue<Vector2>().x, contex.ReadValue<Vector2>().y);// movimiento de el player
             Controls.new_player.Menu.performed += _ => Button_New_Menu();// menu
+            Controls.new_player.Pausa.performed += _ => Button_Menu();// menu viejo
 
 
             Controls.new_player.Aceptar.performed += _ => Button_Aceptar();
