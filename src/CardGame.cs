@@ -526,8 +526,8 @@ public class CardGame : MonoBehaviour
     {
         if (porcentaje_contraatque_aliado > 0)
         {
-            ataque_enemigo = (int)Mathf.Round(ataque_enemigo * (porcentaje_contraatque_aliado/100f));
-            ataque_aliado -= ataque_enemigo;
+            ataque_aliado = (int)Mathf.Round(ataque_enemigo * (porcentaje_contraatque_aliado/100f));
+            ataque_enemigo -= ataque_aliado;
         }
 
         if (porcentaje_contraatque_enemigo > 0)
