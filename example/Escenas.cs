@@ -4,6 +4,7 @@
  * El arte que falta son recursos en blanco con nombre. 0 Titulo, 1 Nexus, 2 Bosque, 3 Cartas.
  */
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using StandIn;
 using UnityEngine;
@@ -14,6 +15,8 @@ using UnityEngine.Localization;
 using UnityEngine.Tilemaps;
 using UnityEngine.UI;
 using TMPro;
+using Tipo = Card_ScriptableObject.Tipo;
+using TipoTipo = Card_ScriptableObject.TipoTipo;
 
 public static class Escenas
 {
@@ -103,7 +106,7 @@ public static class Escenas
         return carta;
     }
 
-    private static Card_ScriptableObject Datos(string nombre, Card_ScriptableObject.Tipo tipo, Card_ScriptableObject.TipoTipo tipo2, int venta, int compra, params object[] valores)
+    private static Card_ScriptableObject Datos(string nombre, Tipo tipo, TipoTipo tipo2, int venta, int compra, params object[] valores)
     {
         var datos = Recurso<Card_ScriptableObject>(nombre, "nombre", nombre, "descripcion", string.Join(" ", valores).Trim(), "tipo", tipo, "tipo2", tipo2, "valor_venta", venta, "valor_compra", compra);
         Campos(datos, valores);
@@ -232,7 +235,8 @@ public static class Escenas
         TMP_Text hablante = Con<TMP_Text>(Objeto("Hablante", pantalla.transform, -200, 80));
         GameObject texto = Objeto("Texto", pantalla.transform);
         texto.AddComponent<TMP_Text>();
-        var curva = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 2), new Keyframe(2, -2), new Keyframe(3, 0));
+        // Un temblor que va y viene cada segundo durante la partida.
+        var curva = new AnimationCurve(Enumerable.Range(0, 4000).Select(i => new Keyframe(i / 2f, i % 2 == 0 ? 1 : -1)).ToArray());
         Con<TextDialoge>(texto, "curva", curva, "curva2", curva, "prefab_sound", Sonido("Voz"), "sonido", sonidos,
             "pantalla_texto", pantalla, "marco", marco, "marco_name", marcoNombre, "portrait", retrato, "nombre", hablante,
             "spanish", spanish, "english", english);
@@ -242,7 +246,7 @@ public static class Escenas
         return jugador;
     }
 
-    private static GameObject Mundo(Mundo datos, string musica)
+    private static GameObject Contenedor(Mundo datos, string musica)
     {
         GameObject contenedor = Objeto("Mundo");
         Con<Mundo_Container>(contenedor, "mundo_info", datos, "efectos", new Efectos_scrptable[0]);
@@ -278,7 +282,7 @@ public static class Escenas
         Jugador(0, 0);
         Efectos_scrptable rapidez = Recurso<Efectos_scrptable>("Rapidez", "nombre", "Rapidez", "descripcion", "Corre mas rapido.",
             "sprite_objeto", Recurso<Texture>("rapidez"), "sprite_player", Recurso<Sprite>("jugador_rapido"), "efecto_num", 1f, "util", true);
-        GameObject contenedor = Mundo(Recurso<Mundo>("Nexus", "nombre", "Nexus", "tamaño_mapa", global::Mundo.Tamanio_map.Medio,
+        GameObject contenedor = Contenedor(Recurso<Mundo>("Nexus", "nombre", "Nexus", "tamaño_mapa", Mundo.Tamanio_map.Medio,
             "descripcion", "El centro de todos los mundos.", "visitado", true, "seguro", true, "foto_mapa", Recurso<Texture>("mapa_nexus"),
             "efectos", new[] { rapidez }, "eventos", 1, "Maximo", new Vector2(2, 2), "Minimo", new Vector2(-2, -2)), "nexus");
         Objeto("Mapa", contenedor.transform, tag: "Mapa");
@@ -315,7 +319,7 @@ public static class Escenas
     private static void Bosque()
     {
         Jugador(0, -2);
-        GameObject contenedor = Mundo(Recurso<Mundo>("Bosque", "nombre", "Bosque", "tamaño_mapa", global::Mundo.Tamanio_map.Grande,
+        GameObject contenedor = Contenedor(Recurso<Mundo>("Bosque", "nombre", "Bosque", "tamaño_mapa", Mundo.Tamanio_map.Grande,
             "descripcion", "Un bosque sin fin.", "foto_mapa", Recurso<Texture>("mapa_bosque"), "efectos", new Efectos_scrptable[0],
             "loop", true, "Maximo", new Vector2(100, 100), "Minimo", new Vector2(-100, -100)), "bosque");
         GameObject mapa = Objeto("Mapa", contenedor.transform, tag: "Mapa");
@@ -332,47 +336,45 @@ public static class Escenas
 
     private static void Cartas()
     {
-        var T = new { Ataque = Card_ScriptableObject.Tipo.Ataque, Defensa = Card_ScriptableObject.Tipo.Defensa, Tienda = Card_ScriptableObject.Tipo.Tienda, Especiales = Card_ScriptableObject.Tipo.Especiales };
+        Card_ScriptableObject moneda = Datos("Moneda", Tipo.Tienda, TipoTipo.Dinero, 2, 1);
         Card_ScriptableObject[] inicial =
         {
-            Datos("Moneda", T.Tienda, Card_ScriptableObject.TipoTipo.Dinero, 2, 1),
-            Datos("Moneda", T.Tienda, Card_ScriptableObject.TipoTipo.Dinero, 2, 1),
-            Datos("Moneda", T.Tienda, Card_ScriptableObject.TipoTipo.Dinero, 2, 1),
-            Datos("Golpe", T.Ataque, Card_ScriptableObject.TipoTipo.Daño, 1, 2, "ataque", 3),
-            Datos("Corte", T.Ataque, Card_ScriptableObject.TipoTipo.Desangre, 1, 2, "ataque", 1, "desangrado", 1, "rondas_desangrado", 2),
-            Datos("Remate", T.Ataque, Card_ScriptableObject.TipoTipo.condicionalmitadvida, 1, 3, "ataque", 6),
-            Datos("Escudo", T.Defensa, Card_ScriptableObject.TipoTipo.Escudos, 1, 2, "escudos", 3),
-            Datos("Muro", T.Defensa, Card_ScriptableObject.TipoTipo.Reduccion, 1, 2, "defensa", 2),
-            Datos("Venda", T.Defensa, Card_ScriptableObject.TipoTipo.Curacion, 1, 2, "curacion", 2),
-            Datos("Espejo", T.Defensa, Card_ScriptableObject.TipoTipo.Contraataque, 1, 3, "porcentaje_contraataque", 50),
-            Datos("Anular", T.Defensa, Card_ScriptableObject.TipoTipo.Negacion, 1, 3),
+            moneda, moneda, moneda,
+            Datos("Golpe", Tipo.Ataque, TipoTipo.Daño, 1, 2, "ataque", 3),
+            Datos("Corte", Tipo.Ataque, TipoTipo.Desangre, 1, 2, "ataque", 1, "desangrado", 1, "rondas_desangrado", 2),
+            Datos("Remate", Tipo.Ataque, TipoTipo.condicionalmitadvida, 1, 3, "ataque", 6),
+            Datos("Escudo", Tipo.Defensa, TipoTipo.Escudos, 1, 2, "escudos", 3),
+            Datos("Muro", Tipo.Defensa, TipoTipo.Reduccion, 1, 2, "defensa", 2),
+            Datos("Venda", Tipo.Defensa, TipoTipo.Curacion, 1, 2, "curacion", 2),
+            Datos("Espejo", Tipo.Defensa, TipoTipo.Contraataque, 1, 3, "porcentaje_contraataque", 50),
+            Datos("Anular", Tipo.Defensa, TipoTipo.Negacion, 1, 3),
         };
         Card_ScriptableObject[] tienda =
         {
-            Datos("Hacha", T.Ataque, Card_ScriptableObject.TipoTipo.Daño, 2, 3, "ataque", 5),
-            Datos("Veneno", T.Ataque, Card_ScriptableObject.TipoTipo.Desangre, 2, 3, "ataque", 1, "desangrado", 2, "rondas_desangrado", 3),
-            Datos("Coraza", T.Defensa, Card_ScriptableObject.TipoTipo.Escudos, 2, 3, "escudos", 5),
-            Datos("Pocion", T.Defensa, Card_ScriptableObject.TipoTipo.Curacion, 2, 3, "curacion", 4),
-            Datos("Cofre", T.Tienda, Card_ScriptableObject.TipoTipo.Dinero, 4, 2),
-            Datos("Lanza", T.Ataque, Card_ScriptableObject.TipoTipo.Daño, 2, 2, "ataque", 4),
-            Datos("Muralla", T.Defensa, Card_ScriptableObject.TipoTipo.Reduccion, 2, 3, "defensa", 4),
-            Datos("Bolsa", T.Tienda, Card_ScriptableObject.TipoTipo.Dinero, 3, 1),
+            Datos("Hacha", Tipo.Ataque, TipoTipo.Daño, 2, 3, "ataque", 5),
+            Datos("Veneno", Tipo.Ataque, TipoTipo.Desangre, 2, 3, "ataque", 1, "desangrado", 2, "rondas_desangrado", 3),
+            Datos("Coraza", Tipo.Defensa, TipoTipo.Escudos, 2, 3, "escudos", 5),
+            Datos("Pocion", Tipo.Defensa, TipoTipo.Curacion, 2, 3, "curacion", 4),
+            Datos("Cofre", Tipo.Tienda, TipoTipo.Dinero, 4, 2),
+            Datos("Lanza", Tipo.Ataque, TipoTipo.Daño, 2, 2, "ataque", 4),
+            Datos("Muralla", Tipo.Defensa, TipoTipo.Reduccion, 2, 3, "defensa", 4),
+            Datos("Bolsa", Tipo.Tienda, TipoTipo.Dinero, 3, 1),
         };
 
         GameObject mesa = Objeto("Mesa");
         Transform m = mesa.transform;
         CardGame juego = Objeto("Juego", m).AddComponent<CardGame>();
         GameObject Prefab(string nombre, Card_ScriptableObject datos) => Host.Prefab(Carta(nombre, datos, null, true));
-        GameObject billete = Prefab("Billete", Datos("Billete", T.Tienda, Card_ScriptableObject.TipoTipo.Dinero, 3, 1));
+        GameObject billete = Prefab("Billete", Datos("Billete", Tipo.Tienda, TipoTipo.Dinero, 3, 1));
         object[] especiales =
         {
             "prefab_cart_billete", billete,
-            "prefab_cart_Ataque", Prefab("Ataque", Datos("Ataque", T.Especiales, Card_ScriptableObject.TipoTipo.Daño, 0, 2, "ataque", 2)),
-            "prefab_cart_Ataqueplus", Prefab("AtaquePlus", Datos("AtaquePlus", T.Especiales, Card_ScriptableObject.TipoTipo.Daño, 0, 4, "ataque", 4)),
-            "prefab_cart_Curacion", Prefab("Curacion", Datos("Curacion", T.Especiales, Card_ScriptableObject.TipoTipo.Curacion, 0, 2, "curacion", 2)),
-            "prefab_cart_Curacionplus", Prefab("CuracionPlus", Datos("CuracionPlus", T.Especiales, Card_ScriptableObject.TipoTipo.Curacion, 0, 4, "curacion", 4)),
-            "prefab_cart_Escudo", Prefab("Escudo", Datos("Escudo", T.Especiales, Card_ScriptableObject.TipoTipo.Escudos, 0, 2, "escudos", 2)),
-            "prefab_cart_Escudoplus", Prefab("EscudoPlus", Datos("EscudoPlus", T.Especiales, Card_ScriptableObject.TipoTipo.Escudos, 0, 4, "escudos", 4)),
+            "prefab_cart_Ataque", Prefab("Ataque", Datos("Ataque", Tipo.Especiales, TipoTipo.Daño, 0, 2, "ataque", 2)),
+            "prefab_cart_Ataqueplus", Prefab("AtaquePlus", Datos("AtaquePlus", Tipo.Especiales, TipoTipo.Daño, 0, 4, "ataque", 4)),
+            "prefab_cart_Curacion", Prefab("Curacion", Datos("Curacion", Tipo.Especiales, TipoTipo.Curacion, 0, 2, "curacion", 2)),
+            "prefab_cart_Curacionplus", Prefab("CuracionPlus", Datos("CuracionPlus", Tipo.Especiales, TipoTipo.Curacion, 0, 4, "curacion", 4)),
+            "prefab_cart_Escudo", Prefab("Escudo", Datos("Escudo", Tipo.Especiales, TipoTipo.Escudos, 0, 2, "escudos", 2)),
+            "prefab_cart_Escudoplus", Prefab("EscudoPlus", Datos("EscudoPlus", Tipo.Especiales, TipoTipo.Escudos, 0, 4, "escudos", 4)),
         };
 
         var lados = new Dictionary<string, Mazos[]>();
@@ -384,7 +386,7 @@ public static class Escenas
             GameObject cementerio = Objeto("Cementerio" + lado, m, 400, 300 * y);
             GameObject area = Objeto("Tienda" + lado, m, 0, 100 * y);
             GameObject mano = Objeto("Mano" + lado, m, 0, 300 * y);
-            Con<hand>(mano, "from", 300 * y - 50 * y, "to", 300 * y);
+            Con<hand>(mano, "from", 250 * y, "to", 300 * y);
             for (int i = 0; i < tienda.Length; i++) Carta(tienda[i].getNombre() + "." + letra + (i + 1), tienda[i], origen.transform, false);
             for (int i = 0; i < inicial.Length; i++) Carta(inicial[i].getNombre() + "." + letra + (i + 1), inicial[i], deck.transform, false);
             Texto("Texto" + area.name, m, "", 100 * y + 60);
