@@ -378,6 +378,8 @@ public static class Escenas
         };
 
         var lados = new Dictionary<string, Mazos[]>();
+        var areas = new Dictionary<string, GameObject>();
+        var textos = new Dictionary<string, Text>();
         foreach ((string lado, float y) in new[] { ("Aliado", -1f), ("Enemigo", 1f) })
         {
             string letra = lado.Substring(0, 1);
@@ -389,7 +391,8 @@ public static class Escenas
             Con<hand>(mano, "from", 250 * y, "to", 300 * y);
             for (int i = 0; i < tienda.Length; i++) Carta(tienda[i].getNombre() + "." + letra + (i + 1), tienda[i], origen.transform, false);
             for (int i = 0; i < inicial.Length; i++) Carta(inicial[i].getNombre() + "." + letra + (i + 1), inicial[i], deck.transform, false);
-            Texto("Texto" + area.name, m, "", 100 * y + 60);
+            areas[lado] = area;
+            textos[lado] = Texto("Texto" + area.name, m, "", 100 * y + 60);
             lados[lado] = new[] { Mazo(origen, Mazos.Tipo_mazo.Mazo_origen, area), Mazo(deck, Mazos.Tipo_mazo.Deck_personal, mano), Mazo(cementerio, Mazos.Tipo_mazo.Cementerio, null) };
             Con<Drop>(area, "panel", area, "droptype", Drop.typedrop.table, "Mazo_personal", deck);
         }
@@ -414,8 +417,8 @@ public static class Escenas
         Campos(juego,
             "mazo_origen_aliado", lados["Aliado"][0], "deck_personal_aliado", lados["Aliado"][1], "cementerio_aliado", lados["Aliado"][2],
             "mazo_origen_enemigo", lados["Enemigo"][0], "deck_personal_enemigo", lados["Enemigo"][1], "cementerio_enemigo", lados["Enemigo"][2],
-            "area_tienda_aliada", Host.Find("TiendaAliado"), "area_tienda_enemigo", Host.Find("TiendaEnemigo"),
-            "tienda_texto_aliado", Host.Find("TextoTiendaAliado").GetComponent<Text>(), "tienda_texto_enemigo", Host.Find("TextoTiendaEnemigo").GetComponent<Text>(),
+            "area_tienda_aliada", areas["Aliado"], "area_tienda_enemigo", areas["Enemigo"],
+            "tienda_texto_aliado", textos["Aliado"], "tienda_texto_enemigo", textos["Enemigo"],
             "alcancia", Texto("Alcancia", m, "0", -200), "turno", Texto("Turno", m, "", 0), "vida_aliado", Texto("VidaAliado", m, "20", -220),
             "escudo_aliado", Texto("EscudoAliado", m, "0", -240), "alcancia_enemiga", Texto("AlcanciaEnemiga", m, "0", 200),
             "vida_enemigo", Texto("VidaEnemigo", m, "20", 220), "escudo_enemigo", Texto("EscudoEnemigo", m, "0", 240),

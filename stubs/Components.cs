@@ -25,14 +25,9 @@ namespace UnityEngine
 
     public sealed class Collision2D
     {
-        public Collision2D(Collider2D collider, Collider2D otherCollider)
-        {
-            this.collider = collider;
-            this.otherCollider = otherCollider;
-        }
+        public Collision2D(Collider2D collider) { this.collider = collider; }
 
         public Collider2D collider { get; }
-        public Collider2D otherCollider { get; }
         public GameObject gameObject => collider.gameObject;
     }
 
@@ -50,25 +45,19 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public bool playOnAwake { get; set; } = true;
         public bool loop { get; set; }
-        public bool isPlaying { get; private set; }
-        public Audio.AudioMixerGroup outputAudioMixerGroup { get; set; }
 
         private void OnEnable()
         {
             if (playOnAwake) Play();
         }
 
-        private void OnDisable() => isPlaying = false;
-
         public void Play()
         {
-            isPlaying = true;
             Host.Log("[sound] play " + (clip is null ? "(no clip)" : clip.name) + " on " + name);
         }
 
         public void Pause()
         {
-            isPlaying = false;
             Host.Log("[sound] pause " + (clip is null ? "(no clip)" : clip.name) + " on " + name);
         }
     }

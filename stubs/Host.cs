@@ -96,10 +96,6 @@ namespace StandIn
         public static void Press(string controlPath) => inputQueue.Add((controlPath, 1f));
         public static void Release(string controlPath) => inputQueue.Add((controlPath, 0f));
 
-        /// <summary>The active object of the scene (or kept) with that name, the first created.</summary>
-        public static GameObject Find(string name)
-            => InScene().FirstOrDefault(go => go.activeInHierarchy && go.name == name);
-
         public static IEnumerable<GameObject> Roots() => InScene().Where(go => go.transform.parent is null);
 
         public static void Click(GameObject target, PointerEventData.InputButton button)
@@ -141,12 +137,12 @@ namespace StandIn
             {
                 fixedAccumulator -= FixedTime;
                 RunStarts();
-                foreach (Behaviour b in Running()) if (b.gameObject.notified && b.enabledOwn && !b.destroyed) Call(b, "FixedUpdate");
+                Broadcast("FixedUpdate");
                 PhysicsStep();
             }
 
             RunStarts();
-            foreach (Behaviour b in Running()) if (b.gameObject.notified && b.enabledOwn && !b.destroyed) Call(b, "Update");
+            Broadcast("Update");
             RunCoroutines();
             foreach (LTDescr tween in new List<LTDescr>(tweens)) tween.Advance(deltaTime);
             foreach (var timer in timers.Where(t => t.at <= realTime + 1e-6).ToList())
@@ -175,18 +171,15 @@ namespace StandIn
         internal static IEnumerable<GameObject> InScene()
             => objects.Where(go => !go.destroyed && !go.transform.root.gameObject.asset).ToList();
 
-        private static IEnumerable<Behaviour> Running()
+        /// <summary>Sends a message to the started behaviours that are still active and enabled when their turn comes.</summary>
+        private static void Broadcast(string message)
         {
-            var list = new List<Behaviour>();
-            foreach (GameObject go in objects)
+            List<Behaviour> started = objects.Where(go => go.notified).SelectMany(go => go.components).OfType<Behaviour>()
+                .Where(b => b.started).ToList();
+            foreach (Behaviour b in started)
             {
-                if (!go.notified) continue;
-                foreach (Component c in go.components)
-                {
-                    if (c is Behaviour b && b.enabledOwn && b.started && !b.destroyed) list.Add(b);
-                }
+                if (b.gameObject.notified && b.enabledOwn && !b.destroyed) Call(b, message);
             }
-            return list;
         }
 
         private static void RunStarts()
@@ -207,7 +200,7 @@ namespace StandIn
         internal static void Sync(GameObject go)
         {
             if (building) return;
-            foreach (GameObject g in Subtree(go)) Update(g);
+            foreach (GameObject g in Subtree(go)) Notify(g);
         }
 
         private static List<GameObject> Subtree(GameObject go)
@@ -218,7 +211,7 @@ namespace StandIn
         }
 
         /// <summary>Tells a GameObject's scripts whether it became active or inactive in the scene.</summary>
-        private static void Update(GameObject go)
+        private static void Notify(GameObject go)
         {
             if (go.destroyed) return;
             bool now = go.activeInHierarchy && !go.transform.root.gameObject.asset;
@@ -231,22 +224,24 @@ namespace StandIn
                 {
                     if (!go.notified) break;
                     if (!c.awoken) { c.awoken = true; Call(c, "Awake"); }
-                    if (go.notified && (!(c is Behaviour b) || b.enabledOwn)) Call(c, "OnEnable");
+                    if (go.notified && On(c)) Call(c, "OnEnable");
                 }
                 else
                 {
-                    if (c.awoken && (!(c is Behaviour b) || b.enabledOwn)) Call(c, "OnDisable");
+                    if (c.awoken && On(c)) Call(c, "OnDisable");
                     StopCoroutines(c as MonoBehaviour);
                 }
             }
         }
+
+        private static bool On(Component c) => !(c is Behaviour b) || b.enabledOwn;
 
         internal static void Added(Component c)
         {
             if (building || !c.gameObject.notified) return;
             c.awoken = true;
             Call(c, "Awake");
-            if (!(c is Behaviour b) || b.enabledOwn) Call(c, "OnEnable");
+            if (On(c)) Call(c, "OnEnable");
         }
 
         internal static void EnabledChanged(Behaviour b)
@@ -276,7 +271,7 @@ namespace StandIn
                 if (obj is GameObject go) DestroyNow(go);
                 else if (obj is Component c && !c.destroyed)
                 {
-                    if (c.gameObject.notified && c.awoken && (!(c is Behaviour b) || b.enabledOwn)) Call(c, "OnDisable");
+                    if (c.gameObject.notified && c.awoken && On(c)) Call(c, "OnDisable");
                     StopCoroutines(c as MonoBehaviour);
                     c.destroyed = true;
                     c.gameObject.components.Remove(c);
@@ -307,7 +302,7 @@ namespace StandIn
             building = true;
             try { build(); }
             finally { building = false; }
-            foreach (GameObject go in objects.OrderBy(o => o.order).ToList()) Update(go);
+            foreach (GameObject go in objects.OrderBy(o => o.order).ToList()) Notify(go);
         }
 
         internal static void LoadScene(int index) => sceneToLoad = index;
@@ -543,7 +538,7 @@ namespace StandIn
             foreach ((BoxCollider2D self, BoxCollider2D other) in new[] { (a, b), (b, a) })
             {
                 if (self.destroyed || !self.gameObject.notified) continue;
-                object arg = collision ? new Collision2D(other, self) : (object)other;
+                object arg = collision ? new Collision2D(other) : (object)other;
                 foreach (Component c in self.gameObject.components.ToList()) Call(c, message, arg);
             }
         }

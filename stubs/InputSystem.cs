@@ -168,8 +168,6 @@ namespace UnityEngine.InputSystem
         public InputActionMap(string name = null) { this.name = name; }
 
         public string name { get; }
-        public bool enabled => actionList.Any(a => a.enabled);
-        public ReadOnlyArray<InputAction> actions => new ReadOnlyArray<InputAction>(actionList.ToArray());
 
         public InputAction this[string actionNameOrId]
             => actionList.FirstOrDefault(a => a.name == actionNameOrId) ?? throw new KeyNotFoundException(actionNameOrId);
@@ -252,7 +250,6 @@ namespace UnityEngine.InputSystem
             }
 
             public InputAction action { get; }
-            public bool completed { get; private set; }
 
             public RebindingOperation WithControlsExcluding(string path)
             {
@@ -285,11 +282,7 @@ namespace UnityEngine.InputSystem
                 if (excluded.Any(x => string.Equals(x, control.device, StringComparison.OrdinalIgnoreCase) || control.Matches(x))) return false;
                 InputSystem.listeners.Remove(this);
                 action.SetOverride(bindingIndex, control.path);
-                Host.After(wait, () =>
-                {
-                    completed = true;
-                    onComplete?.Invoke(this);
-                });
+                Host.After(wait, () => onComplete?.Invoke(this));
                 return true;
             }
         }

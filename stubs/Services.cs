@@ -11,7 +11,6 @@ namespace UnityEngine
     {
         public static float time => (float)Host.time;
         public static float deltaTime => Host.deltaTime;
-        public static float unscaledTime => (float)Host.realTime;
         public static float timeScale { get; set; } = 1;
     }
 
