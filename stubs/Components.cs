@@ -51,15 +51,10 @@ namespace UnityEngine
             if (playOnAwake) Play();
         }
 
-        public void Play()
-        {
-            Host.Log("[sound] play " + (clip is null ? "(no clip)" : clip.name) + " on " + name);
-        }
+        public void Play() => Say("play");
+        public void Pause() => Say("pause");
 
-        public void Pause()
-        {
-            Host.Log("[sound] pause " + (clip is null ? "(no clip)" : clip.name) + " on " + name);
-        }
+        private void Say(string what) => Host.Log("[sound] " + what + " " + (clip is null ? "(no clip)" : clip.name) + " on " + name);
     }
 
     public sealed class CanvasGroup : Behaviour

@@ -312,7 +312,7 @@ namespace StandIn
 
         // ---- Instantiate ----
 
-        internal static GameObject Clone(GameObject original, Transform parent, Vector3? position, bool keepName)
+        internal static GameObject Clone(GameObject original, Transform parent, Vector3? position)
         {
             var map = new Dictionary<Object, Object>();
             bool was = building;
@@ -506,25 +506,26 @@ namespace StandIn
             {
                 foreach (BoxCollider2D b in boxes)
                 {
-                    if (b.gameObject == a.gameObject || !Overlap(a, b)) continue;
-                    if (!now.Contains((b, a))) now.Add((a, b));
+                    if (b.gameObject != a.gameObject && Overlap(a, b)) now.Add(Pair(a, b));
                 }
             }
             foreach ((BoxCollider2D a, BoxCollider2D b) in now)
             {
                 bool trigger = a.isTrigger || b.isTrigger;
-                bool known = contacts.Contains((a, b)) || contacts.Contains((b, a));
-                if (trigger && !known) Message(a, b, "OnTriggerEnter2D");
+                if (trigger && !contacts.Contains((a, b))) Message(a, b, "OnTriggerEnter2D");
                 if (!trigger) Message(a, b, "OnCollisionStay2D");
             }
-            foreach ((BoxCollider2D a, BoxCollider2D b) in contacts.ToList())
+            foreach ((BoxCollider2D a, BoxCollider2D b) in contacts.Except(now).ToList())
             {
-                if (now.Contains((a, b)) || now.Contains((b, a))) continue;
                 Message(a, b, a.isTrigger || b.isTrigger ? "OnTriggerExit2D" : "OnCollisionExit2D");
             }
             contacts.Clear();
             contacts.UnionWith(now);
         }
+
+        // The same contact whichever of the two found it: the one created first goes first.
+        private static (BoxCollider2D, BoxCollider2D) Pair(BoxCollider2D a, BoxCollider2D b)
+            => a.gameObject.order < b.gameObject.order ? (a, b) : (b, a);
 
         private static bool Overlap(BoxCollider2D a, BoxCollider2D b)
         {
