@@ -229,8 +229,10 @@ namespace UnityEngine.InputSystem
 
     public static class InputActionRebindingExtensions
     {
+        /// <summary>As in the package, an enabled action cannot be rebound.</summary>
         public static RebindingOperation PerformInteractiveRebinding(this InputAction action, int bindingIndex = -1)
-            => new RebindingOperation(action, bindingIndex < 0 ? 0 : bindingIndex);
+            => action.enabled ? throw new InvalidOperationException("Cannot rebind action '" + action.name + "' while it is enabled")
+                : new RebindingOperation(action, bindingIndex < 0 ? 0 : bindingIndex);
 
         public static int GetBindingIndexForControl(this InputAction action, InputControl control)
             => action.bindingList.FindIndex(b => !b.isComposite && control.Matches(b.effectivePath));
