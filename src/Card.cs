@@ -261,6 +261,7 @@ public class Card : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHand
     public void setcard(Card_ScriptableObject carta)
     {
         this.Carta = carta;
+        IniciarInfo();
     }
 
     public Card_ScriptableObject Carta { get => carta; set => carta = value; }

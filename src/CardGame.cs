@@ -327,11 +327,11 @@ public class CardGame : MonoBehaviour
             desangre_enemigo = 0;
         }
 
-        if (vida_enemigo.text == "0")
+        if (int.Parse(vida_enemigo.text) <= 0)
         {
             Debug.Log("ganaste");
         }
-        if (vida_aliado.text == "0")
+        if (int.Parse(vida_aliado.text) <= 0)
         {
             Debug.Log("perdiste");
         }
@@ -602,11 +602,11 @@ public class CardGame : MonoBehaviour
         vida_aliado.text = (int.Parse(vida_aliado.text) + curacion_aliado).ToString();
         vida_enemigo.text = (int.Parse(vida_enemigo.text) + curacion_enemigo).ToString();
 
-        if (vida_enemigo.text == "0")
+        if (int.Parse(vida_enemigo.text) <= 0)
         {
             Debug.Log("ganaste");
         }
-        if (vida_aliado.text == "0")
+        if (int.Parse(vida_aliado.text) <= 0)
         {
             Debug.Log("perdiste");
         }

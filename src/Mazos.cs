@@ -49,7 +49,7 @@ public class Mazos : MonoBehaviour
 
     public void Revolvermazo()
     {
-        for (int i = 0; i < gameObject.transform.childCount; i++)
+        for (int i = 0; i < cartas.Count; i++)
         {
             GameObject temp = cartas[i];
             int random = Random.Range(0, cartas.Count);
@@ -241,6 +241,7 @@ public class Mazos : MonoBehaviour
                     temp.gameObject.transform.SetParent(gameObject.transform);
                     cartas.Insert(0, temp);
                 }
+                if (cartas.Count == 0) continue;
                 temp = cartas[0];
                 temp.GetComponent<Card>().setmazo_origen(gameObject);
             }
@@ -251,6 +252,7 @@ public class Mazos : MonoBehaviour
                     Fromcementeriotopersonaldeck();
                 }
             }
+            if (cartas.Count == 0) continue;
             temp = cartas[0];
             temp.GetComponent<Card>().Efecto_draw = true;
             temp.GetComponent<Card>().Revelada = false;

@@ -47,6 +47,7 @@ public class Rebinding : MonoBehaviour
 
 
         }else{
+            Action.action.Disable();
             rebindingOperation = Action.action.PerformInteractiveRebinding()
             .WithControlsExcluding("Mouse")
             .WithControlsExcluding("Keyboard")

@@ -92,6 +92,7 @@ public class TextDialoge : MonoBehaviour
     {
         CurrentText = Textos[Systemtext.Index].Texto;
         type_text = Textos[Systemtext.Index].Tipo_text;
+        textMesh.fontStyle = FontStyles.Normal;
         marco.texture = Textos[Systemtext.Index].Marco;
         marco_name.texture = Textos[Systemtext.Index].Marco_nombre;
         portrait.sprite = Textos[Systemtext.Index].Personaje;

@@ -122,6 +122,44 @@ public class PruebasCartas
         Assert.False(De<Card>("TiendaEnemigo/Curacion(Clone)").getselected_enemigo());
     }
 
+    // Dos rondas vendiendolo todo y comprando toda la tienda del aliado vacian su mazo de origen.
+    [Fact]
+    public void Un_mazo_que_se_acaba_da_solo_las_cartas_que_le_quedan()
+    {
+        Cartas();
+        for (int ronda = 0; ronda < 2; ronda++)
+        {
+            Boton("2");
+            foreach (string carta in Hijos("ManoAliado")) Hacer("drag " + carta + " TiendaAliado");
+            foreach (string carta in Hijos("ManoEnemigo")) Hacer("drag " + carta + " TiendaEnemigo");
+            Boton("4");
+            Boton("2");
+            foreach (string carta in Hijos("TiendaAliado"))
+            {
+                Hacer("click TiendaAliado/" + carta + " left");
+                if (!De<Card>("TiendaAliado/" + carta).getselected_aliado()) Hacer("click TiendaAliado/" + carta + " right");
+            }
+            Boton("3");
+            Boton("1.5");
+        }
+        Assert.Empty(Dentro("OrigenAliado"));
+        // La tercera ronda, hasta que la tienda roba del mazo vacio: solo sale el billete.
+        foreach (string esperar in new[] { "2", "1", "1", "4", "2" }) Boton(esperar);
+        Assert.Equal(new[] { "Billete(Clone)" }, Hijos("TiendaAliado"));
+
+        // Un mazo personal de dos cartas, sin cementerio, roba esas dos.
+        Cartas();
+        Mazos deck = Todo("DeckAliado").GetComponent<Mazos>();
+        foreach (GameObject carta in deck.cartas.Skip(2).ToList())
+        {
+            deck.cartas.Remove(carta);
+            Object.Destroy(carta);
+        }
+        Boton("2");
+        Assert.Equal(2, Hijos("ManoAliado").Length);
+        Assert.Empty(Host.Errors);
+    }
+
     private static void Jugar(string carta, string area)
     {
         GameObject objeto = Todo(carta);

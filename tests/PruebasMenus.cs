@@ -134,6 +134,9 @@ public class PruebasMenus
         Hacer("call FilaMando StartRebinding", "key w", "pad buttonSouth", "wait 0.2");
         Assert.Equal("Button South", De<TMP_Text>("FilaMando/Etiqueta").text);
         Assert.Equal("<Gamepad>/buttonSouth", Escenas.acciones.new_player.Menu.bindings[0].effectivePath);
+        Hacer("call FilaMando StartRebinding", "pad buttonEast", "wait 0.2");
+        Assert.Equal("Button East", De<TMP_Text>("FilaMando/Etiqueta").text);
+        Assert.True(Todo("NuevoMenu").GetComponent<New_Menu>().Controls1.UIMenus.Select.enabled);
     }
 
     // Con el efecto del Nexus en el inventario, p abre el menu viejo.

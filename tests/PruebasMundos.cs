@@ -69,6 +69,7 @@ public class PruebasMundos
 
         Hacer("wait 1", "key z", "wait 1.5");
         Assert.StartsWith("The", texto.text);
+        Assert.Equal(FontStyles.Normal, texto.fontStyle);
         Assert.Equal(2, De<TextDialoge>("Texto").Systemtext.Index);
         Hacer("key x");
         Assert.Equal("The portals lead to <b>other</b> worlds.", texto.text);
@@ -95,7 +96,6 @@ public class PruebasMundos
         {
             pagina.Index = (int)estilo;
             dialogo.Pantalla_texto.SetActive(true);
-            texto.fontStyle = FontStyles.Normal;
             dialogo.Firsttext(pagina);
             Hacer("wait 0.3");
             Vector3[] v = texto.mesh.vertices;
