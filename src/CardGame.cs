@@ -264,7 +264,7 @@ public class CardGame : MonoBehaviour
         int childCount = area.transform.childCount;
         for (int i = 0; i < childCount; i++)
         {
-            cartadeleliminar = area.transform.GetChild(i).transform.gameObject;
+            cartadeleliminar = area.transform.GetChild(i).gameObject;
             venta += cartadeleliminar.GetComponent<Card>().getvalorventa();
         }
 
@@ -658,7 +658,7 @@ public class CardGame : MonoBehaviour
     {
         for (int i = mazo.getarea_dropeo().transform.childCount, j = 0; j < i; j++)
         {
-            var temp = mazo.getarea_dropeo().transform.GetChild(0).transform.gameObject;
+            var temp = mazo.getarea_dropeo().transform.GetChild(0).gameObject;
 
             if (!temp.GetComponent<Card>().getselected_aliado() || !temp.GetComponent<Card>().getselected_enemigo())
             {
@@ -774,7 +774,7 @@ public class CardGame : MonoBehaviour
             else
             {
                 cards_empate[0].transform.SetParent(cementerio_aliado.transform);
-                cementerio_aliado.GetComponent<Mazos>().cartas.Add(cards_empate[0]);
+                cementerio_aliado.cartas.Add(cards_empate[0]);
                 cards_empate[0].GetComponent<Card>().setselected_aliado(false);
                 cards_empate[0].GetComponent<Card>().setselected_enemigo(false);
             }
@@ -791,7 +791,7 @@ public class CardGame : MonoBehaviour
             else
             {
                 cards_empate[0].transform.SetParent(cementerio_enemigo.transform);
-                cementerio_enemigo.GetComponent<Mazos>().cartas.Add(cards_empate[0]);
+                cementerio_enemigo.cartas.Add(cards_empate[0]);
                 cards_empate[0].GetComponent<Card>().setselected_aliado(false);
                 cards_empate[0].GetComponent<Card>().setselected_enemigo(false);
             }

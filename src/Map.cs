@@ -29,7 +29,7 @@ public class Map : MonoBehaviour
                 tamano = child.gameObject.GetComponent<BoxCollider2D>();
                 // Expects the Background child to hold the tilemap collider as the first child of
                 // its first child.
-                colliders= child.transform.GetChild(0).transform.GetChild(0).GetComponent<TilemapCollider2D>();
+                colliders= child.GetChild(0).GetChild(0).GetComponent<TilemapCollider2D>();
                 colliders.enabled=false;
                 break;
             }

@@ -77,18 +77,18 @@ public class Mazos : MonoBehaviour
         }
         cementerio.GetComponent<Mazos>().cartas.Clear();
         Revolvermazo();
-        for (int i = 0; i < gameObject.GetComponent<Mazos>().cartas.Count; i++)
+        for (int i = 0; i < cartas.Count; i++)
         {
-            gameObject.GetComponent<Mazos>().cartas[i].gameObject.GetComponent<RectTransform>().anchorMax = new Vector2(0.5f, 0.5f);
-            gameObject.GetComponent<Mazos>().cartas[i].gameObject.GetComponent<RectTransform>().anchorMin = new Vector2(0.5f, 0.5f);
-            gameObject.GetComponent<Mazos>().cartas[i].gameObject.transform.localPosition = new Vector3(0, 0, 1);
+            cartas[i].GetComponent<RectTransform>().anchorMax = new Vector2(0.5f, 0.5f);
+            cartas[i].GetComponent<RectTransform>().anchorMin = new Vector2(0.5f, 0.5f);
+            cartas[i].transform.localPosition = new Vector3(0, 0, 1);
         }
     }
     public void ActualizarCartas(int alcancia, GameObject area_cartas_enemigo, bool isally)
     {
         for (int i = 0; i < area_cartas.transform.childCount; i++)
         {
-            GameObject temp = area_cartas.transform.GetChild(i).transform.gameObject;
+            GameObject temp = area_cartas.transform.GetChild(i).gameObject;
             if (alcancia >= temp.GetComponent<Card>().getvalorcompra())
             {
                 if (isally)
@@ -115,7 +115,7 @@ public class Mazos : MonoBehaviour
         }
         for (int i = 0; i < area_cartas_enemigo.transform.childCount; i++)
         {
-            GameObject temp = area_cartas_enemigo.transform.GetChild(i).transform.gameObject;
+            GameObject temp = area_cartas_enemigo.transform.GetChild(i).gameObject;
             if (alcancia >= temp.GetComponent<Card>().getvalorcompra())
             {
                 if (isally)
@@ -188,7 +188,7 @@ public class Mazos : MonoBehaviour
             GameObject temp = cartastemp[0];
             temp.GetComponent<Card>().Efecto_draw = true;
             temp.GetComponent<Card>().Revelada = false;
-            temp.gameObject.SetActive(true);
+            temp.SetActive(true);
             temp.GetComponent<Card>().Mazo_personal = gameObject;
             temp.GetComponent<Card>().DrawCardEffect(area_cartas.transform.position);
             yield return new WaitForSeconds(0.2f);
@@ -202,7 +202,7 @@ public class Mazos : MonoBehaviour
     {
 
         yield return new WaitForSeconds(0.8f);
-        temp.gameObject.transform.SetParent(area_cartas.transform);
+        temp.transform.SetParent(area_cartas.transform);
         if (mazo.ToString().Equals("Deck_personal"))
         {
             temp.GetComponent<Card>().setinhand(true);
@@ -237,8 +237,8 @@ public class Mazos : MonoBehaviour
                 if (i == 2 && especials == false)
                 {
                     temp = Instantiate(prefab_cart_billete);
-                    temp.gameObject.transform.position = gameObject.transform.position;
-                    temp.gameObject.transform.SetParent(gameObject.transform);
+                    temp.transform.position = gameObject.transform.position;
+                    temp.transform.SetParent(gameObject.transform);
                     cartas.Insert(0, temp);
                 }
                 if (cartas.Count == 0) continue;
@@ -256,7 +256,7 @@ public class Mazos : MonoBehaviour
             temp = cartas[0];
             temp.GetComponent<Card>().Efecto_draw = true;
             temp.GetComponent<Card>().Revelada = false;
-            temp.gameObject.SetActive(true);
+            temp.SetActive(true);
             temp.GetComponent<Card>().Mazo_personal = gameObject;
             temp.GetComponent<Card>().DrawCardEffect(area_cartas.transform.position);
             yield return new WaitForSeconds(0.2f);
@@ -271,7 +271,7 @@ public class Mazos : MonoBehaviour
     {
         
         yield return new WaitForSeconds(0.8f);
-        temp.gameObject.transform.SetParent(area_cartas.transform);
+        temp.transform.SetParent(area_cartas.transform);
         if (mazo.ToString().Equals("Deck_personal"))
         {
             temp.GetComponent<Card>().setinhand(true);
@@ -290,7 +290,7 @@ public class Mazos : MonoBehaviour
         for (int i = 0; i < contador; i++)
         {
             GameObject mazo_temp = null;
-            GameObject temp = area_cartas.transform.GetChild(0).transform.gameObject;
+            GameObject temp = area_cartas.transform.GetChild(0).gameObject;
             GameObject[] parametros = new GameObject[3];
             parametros[2] = null;
             if (booleanos[1])
@@ -355,7 +355,7 @@ public class Mazos : MonoBehaviour
                         parametros[0] = temp;
                         parametros[1] = mazo_temp;
                     }
-                    temp.transform.SetParent(temp.transform.parent.gameObject.transform.parent);
+                    temp.transform.SetParent(temp.transform.parent.parent);
                     yield return new WaitForSeconds(0.2f);
                     StartCoroutine("Cardstomazodraweffect2", parametros);
                 }
@@ -363,7 +363,7 @@ public class Mazos : MonoBehaviour
                 {
                     cards_empate.Add(temp);
                     temp.SetActive(false);
-                    temp.transform.SetParent(temp.transform.parent.gameObject.transform.parent);
+                    temp.transform.SetParent(temp.transform.parent.parent);
                 }
             }
             else
@@ -373,7 +373,7 @@ public class Mazos : MonoBehaviour
                 parametros[0] = temp;
                 parametros[1] = mazo_temp;
                 parametros[2] = cementerio;
-                temp.transform.SetParent(temp.transform.parent.gameObject.transform.parent);
+                temp.transform.SetParent(temp.transform.parent.parent);
                 yield return new WaitForSeconds(0.2f);
                 StartCoroutine("Cardstomazodraweffect2", parametros);
             }
@@ -385,15 +385,15 @@ public class Mazos : MonoBehaviour
         yield return new WaitForSeconds(0.8f);
         for (int i = 0; i < cementerio.GetComponent<Mazos>().cartas.Count; i++)
         {
-            cementerio.GetComponent<Mazos>().cartas[i].gameObject.GetComponent<RectTransform>().anchorMax = new Vector2(0.5f, 0.5f);
-            cementerio.GetComponent<Mazos>().cartas[i].gameObject.GetComponent<RectTransform>().anchorMin = new Vector2(0.5f, 0.5f);
-            cementerio.GetComponent<Mazos>().cartas[i].gameObject.transform.localPosition = new Vector3(0, 0, 1);
+            cementerio.GetComponent<Mazos>().cartas[i].GetComponent<RectTransform>().anchorMax = new Vector2(0.5f, 0.5f);
+            cementerio.GetComponent<Mazos>().cartas[i].GetComponent<RectTransform>().anchorMin = new Vector2(0.5f, 0.5f);
+            cementerio.GetComponent<Mazos>().cartas[i].transform.localPosition = new Vector3(0, 0, 1);
         }
     }
     private IEnumerator Cardstomazodraweffect2(GameObject[] parametros)
     {
-        bool select_ali=(bool)parametros[0].GetComponent<Card>().getselected_aliado();
-        bool select_enemi = (bool)parametros[0].GetComponent<Card>().getselected_enemigo();
+        bool select_ali=parametros[0].GetComponent<Card>().getselected_aliado();
+        bool select_enemi = parametros[0].GetComponent<Card>().getselected_enemigo();
         parametros[0].GetComponent<Card>().setselected_aliado(false);
         parametros[0].GetComponent<Card>().setselected_enemigo(false);
         yield return new WaitForSeconds(0.8f);
@@ -408,15 +408,15 @@ public class Mazos : MonoBehaviour
                 }
                 else
                 {
-                    (parametros[1]).GetComponent<Mazos>().cartas.Add(parametros[0]);
-                    parametros[0].transform.SetParent((parametros[1]).transform);
+                    parametros[1].GetComponent<Mazos>().cartas.Add(parametros[0]);
+                    parametros[0].transform.SetParent(parametros[1].transform);
                     parametros[0].GetComponent<Card>().Efecto_draw = false;
                 }
             }
             else
             {
-                (parametros[1]).GetComponent<Mazos>().cartas.Add(parametros[0]);
-                parametros[0].transform.SetParent((parametros[1]).transform);
+                parametros[1].GetComponent<Mazos>().cartas.Add(parametros[0]);
+                parametros[0].transform.SetParent(parametros[1].transform);
                 parametros[0].GetComponent<Card>().Efecto_draw = false;
             }
         }

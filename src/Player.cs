@@ -185,7 +185,7 @@ public class Player : MonoBehaviour
             {
                 Controls.Disable();
                 system_text.Pantalla_texto.SetActive(true);
-                system_text.Firsttext(objeto_en_colision.gameObject.GetComponent<componente_texto>()); // aki ase lo de el texto
+                system_text.Firsttext(objeto_en_colision.GetComponent<componente_texto>()); // aki ase lo de el texto
                 Animaciones_player.SetFloat("Moving", 0);
                 Animaciones_player.SetFloat("Movx", 0);
                 Animaciones_player.SetFloat("Movy", 0);

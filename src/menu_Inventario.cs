@@ -32,10 +32,10 @@ public class menu_Inventario : MonoBehaviour
 
     public void Despertar()
     {
-        panelInventario = gameObject.transform.GetChild(0).gameObject.transform.GetChild(0).gameObject;
-        player = panelprincipal.transform.parent.gameObject.transform.parent.gameObject.GetComponent<Player>();
+        panelInventario = gameObject.transform.GetChild(0).GetChild(0).gameObject;
+        player = panelprincipal.transform.parent.parent.gameObject.GetComponent<Player>();
         numero_de_slots = panelInventario.transform.childCount;
-        selector = gameObject.transform.GetChild(0).gameObject.transform.GetChild(2).gameObject;
+        selector = gameObject.transform.GetChild(0).GetChild(2).gameObject;
         slots = new GameObject[numero_de_slots];
         selector_principal = panelprincipal.GetComponent<menu_principal_personal>();
         descripcion_efecto = gameObject.transform.GetChild(1).gameObject;

@@ -31,7 +31,7 @@ public class menu_principal_personal : MonoBehaviour
         paneltransicion = menu.transform.GetChild(menu.transform.childCount-1).gameObject;
 
         player_sprite_menu.sprite = player.temp;
-        mundo_referencia = transform.gameObject.transform.GetChild(2).gameObject.transform.GetChild(2).gameObject;
+        mundo_referencia = transform.GetChild(2).GetChild(2).gameObject;
 
     }
     private int casos = 1;

@@ -13,7 +13,7 @@ public class menu_salida : MonoBehaviour
     void Start()
     {
         selector_principal = panelprincipal.GetComponent<menu_principal_personal>();
-        player = panelprincipal.transform.parent.gameObject.transform.parent.gameObject.GetComponent<Player>();
+        player = panelprincipal.transform.parent.parent.gameObject.GetComponent<Player>();
 
     }
 
