@@ -50,7 +50,7 @@ public class Card : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHand
         this.marco = this.gameObject.transform.GetChild(2).gameObject.GetComponent<RawImage>();
 
         this.valor_venta = this.gameObject.transform.GetChild(3).gameObject.GetComponent<Text>();
-        this.valor_venta.text = this.Carta.getvalorventa().ToString() + "";
+        this.valor_venta.text = this.Carta.getvalorventa().ToString();
 
         this.Nombre = this.gameObject.transform.GetChild(4).gameObject.GetComponent<Text>();
         this.Nombre.text = this.Carta.getNombre();
@@ -59,7 +59,7 @@ public class Card : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHand
         this.Descripccion.text = this.Carta.getdescripcion();
 
         this.valor_compra = this.gameObject.transform.GetChild(6).gameObject.GetComponent<Text>();
-        this.valor_compra.text = this.Carta.getvalorcompra().ToString() + "";
+        this.valor_compra.text = this.Carta.getvalorcompra().ToString();
 
         this.tipo = this.gameObject.transform.GetChild(7).gameObject.GetComponent<Text>();
         this.tipo.text = this.Carta.gettipo().ToString();

@@ -240,8 +240,8 @@ public class CardGame : MonoBehaviour
         }
         else if (estado.ToString() == "Fin")
         {
-            alcancia.text = 0.ToString();
-            alcancia_enemiga.text = 0.ToString();
+            alcancia.text = "0";
+            alcancia_enemiga.text = "0";
 
             deck_personal_aliado.Cardstothemazo(true, false);
             deck_personal_enemigo.Cardstothemazo(false, false);

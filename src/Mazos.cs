@@ -143,37 +143,34 @@ public class Mazos : MonoBehaviour
     }
     public void ponerCartasEspeciales()
     {
-        GameObject card1 = null;
-        GameObject card2 = null;
-        GameObject card3 = null;
-        GameObject card4 = null;
-        card1=instanciarcartasespeciales(card1, prefab_cart_Ataque);
-        card2=instanciarcartasespeciales(card2,prefab_cart_Curacion);
-        card3 = instanciarcartasespeciales(card3, prefab_cart_Escudo);
+        GameObject card1 = instanciarcartasespeciales(prefab_cart_Ataque);
+        GameObject card2 = instanciarcartasespeciales(prefab_cart_Curacion);
+        GameObject card3 = instanciarcartasespeciales(prefab_cart_Escudo);
+        GameObject card4;
         int random = Random.Range(0, 6);
         if (random == 0)
         {
-            card4 = instanciarcartasespeciales(card4, prefab_cart_Ataque);
+            card4 = instanciarcartasespeciales(prefab_cart_Ataque);
         }
         else if (random == 1)
         {
-            card4 = instanciarcartasespeciales(card4, prefab_cart_Curacion);
+            card4 = instanciarcartasespeciales(prefab_cart_Curacion);
         }
         else if (random == 2)
         {
-            card4 = instanciarcartasespeciales(card4, prefab_cart_Escudo);
+            card4 = instanciarcartasespeciales(prefab_cart_Escudo);
         }
         else if (random == 3)
         {
-            card4 = instanciarcartasespeciales(card4, prefab_cart_Escudoplus);
+            card4 = instanciarcartasespeciales(prefab_cart_Escudoplus);
         }
         else if (random == 4)
         {
-            card4 = instanciarcartasespeciales(card4, prefab_cart_Curacionplus);
+            card4 = instanciarcartasespeciales(prefab_cart_Curacionplus);
         }
         else
         {
-            card4 = instanciarcartasespeciales(card4, prefab_cart_Ataqueplus);
+            card4 = instanciarcartasespeciales(prefab_cart_Ataqueplus);
         }
 
         List<GameObject> cartastemp = new List<GameObject>() { card1, card2, card3, card4 };
@@ -214,9 +211,9 @@ public class Mazos : MonoBehaviour
         temp.GetComponent<Card>().Efecto_draw = false;
         temp.GetComponent<Card>().small();
     }
-    private GameObject instanciarcartasespeciales(GameObject temp,GameObject prefab)
+    private GameObject instanciarcartasespeciales(GameObject prefab)
     {
-        temp = Instantiate(prefab);
+        GameObject temp = Instantiate(prefab);
         temp.SetActive(false);
         temp.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
         temp.GetComponent<Card>().setinhand(false);

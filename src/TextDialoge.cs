@@ -226,7 +226,6 @@ public class TextDialoge : MonoBehaviour
     {
         textMesh.text = "";
         string originaltext = CurrentText;
-        string clolorvacio = "";
 
         int alphaIndex = 0;
         bool waittext = false;
@@ -250,11 +249,7 @@ public class TextDialoge : MonoBehaviour
 
             if (!waittext)
             {
-                textMesh.text = originaltext;
-
-                clolorvacio = textMesh.text.Insert(alphaIndex, "<color=#00000000>");
-
-                textMesh.text = clolorvacio;
+                textMesh.text = originaltext.Insert(alphaIndex, "<color=#00000000>");
 
                 sonidos(velocity);
 
