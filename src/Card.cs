@@ -72,7 +72,7 @@ public class Card : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHand
 
     public void big() { 
         if (!this.selected_aliado && !this.selected_enemigo && !this.efecto_draw && !template) { 
-            LeanTween.scale(this.gameObject, new Vector3(1, 1, 1), 0.1f); 
+            LeanTween.scale(this.gameObject, Vector3.one, 0.1f); 
         } 
     }
 

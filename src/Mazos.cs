@@ -215,7 +215,7 @@ public class Mazos : MonoBehaviour
     {
         GameObject temp = Instantiate(prefab);
         temp.SetActive(false);
-        temp.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+        temp.GetComponent<RectTransform>().localScale = Vector3.one;
         temp.GetComponent<Card>().setinhand(false);
         temp.transform.SetParent(gameObject.transform);
         temp.GetComponent<Card>().setparenttoreturnto(temp.transform.parent);

@@ -51,7 +51,7 @@ public class Menu_juego : MonoBehaviour
     private void Move()
     {
 
-        Sonido(selector_normal, new Vector3(0, 0, 0));
+        Sonido(selector_normal, Vector3.zero);
     }
     public void Quit_Option()
     {
@@ -59,14 +59,14 @@ public class Menu_juego : MonoBehaviour
     }
     public void newgame()
     {
-        Sonido(aceptar, new Vector3(0, 0, 0));
+        Sonido(aceptar, Vector3.zero);
         // Loads scene index 1 at once, while the accept sound is still playing.
         SceneManager.LoadScene(1);
     }
 
     public void negado_button()
     {
-        Sonido(negado, new Vector3(0, 0, 0));
+        Sonido(negado, Vector3.zero);
     }
     public void Sonido(GameObject prefab, Vector3 position, float duration = 1)
     {

@@ -71,12 +71,12 @@ public class New_Menu : MonoBehaviour
 
     private void sonido_movimiento()
     {
-        sonidos_manager.Sonido(selector_normal, new Vector3(0, 0, 0), 1f);
+        sonidos_manager.Sonido(selector_normal, Vector3.zero, 1f);
     }
 
     private void sonido_aceptar()
     {
-        sonidos_manager.Sonido(aceptar, new Vector3(0, 0, 0), 1f);
+        sonidos_manager.Sonido(aceptar, Vector3.zero, 1f);
     }
 
     public void Ventana_Config_Controles()
@@ -135,7 +135,7 @@ public class New_Menu : MonoBehaviour
     private void Ventana_Medio_Back()
     {
         selector.SetActive(false);
-        sonidos_manager.Sonido(negado, new Vector3(0, 0, 0), 1f);
+        sonidos_manager.Sonido(negado, Vector3.zero, 1f);
         LeanTween.moveLocalY(panel_options, -455, 0.25f);
         LeanTween.moveLocalY(panel_Inventario, -455, 0.25f);
         LeanTween.moveLocalY(panel_controles, 455, 0.25f);

@@ -281,7 +281,7 @@ public class Player : MonoBehaviour
     {
         Controls.Disable();
         menu_new.SetActive(true);
-        sonido.Sonido(aceptar, new Vector3(0, 0, 0), 1);//sonido de aceptar
+        sonido.Sonido(aceptar, Vector3.zero, 1);//sonido de aceptar
         LeanTween.moveLocalX(panel_izquierda, -275, .5f);
         LeanTween.moveLocalX(panel_derecha, 300, .5f).setOnComplete(selectorchange);
 

@@ -177,7 +177,7 @@ public class TextDialoge : MonoBehaviour
                 for (int i = 0; i < textMesh.textInfo.characterCount; i++)
                 {
                     int index = textMesh.textInfo.characterInfo[i].vertexIndex;
-                    Vector3 OFFSET = new Vector3(0, 0, 0);
+                    Vector3 OFFSET = Vector3.zero;
 
                     if (type_text == Typetext.Scare)
                     {
