@@ -105,9 +105,9 @@ public class CardGame : MonoBehaviour
     
     private void Start()
     {
-        deck_personal_aliado.Ficha_ataque1 = true;
+        deck_personal_aliado.Ficha_ataque = true;
         tienda_texto_aliado.text = "Ataque";
-        deck_personal_enemigo.Ficha_ataque1 = false;
+        deck_personal_enemigo.Ficha_ataque = false;
         tienda_texto_enemigo.text = "Defensa";
         cards_empate = new List<GameObject>();
         opciones_empate_enemigo = new List<P_P_T>();
@@ -923,8 +923,8 @@ public class CardGame : MonoBehaviour
         else
         {
             empate=false;
-            deck_personal_aliado.Ficha_ataque1 = !deck_personal_aliado.Ficha_ataque1;
-            deck_personal_enemigo.Ficha_ataque1 = !deck_personal_enemigo.Ficha_ataque1;
+            deck_personal_aliado.Ficha_ataque = !deck_personal_aliado.Ficha_ataque;
+            deck_personal_enemigo.Ficha_ataque = !deck_personal_enemigo.Ficha_ataque;
         }
     }
 

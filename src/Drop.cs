@@ -47,7 +47,7 @@ public class Drop : MonoBehaviour, IDropHandler
                 else if (estado == "Ataque1" || estado == "Ataque2")
                 {
                     
-                    if (card.gettipo() == "Ataque" && Mazo_personal.GetComponent<Mazos>().Ficha_ataque1==true)
+                    if (card.gettipo() == "Ataque" && Mazo_personal.GetComponent<Mazos>().Ficha_ataque==true)
                     {
                         if (panel.transform.childCount < 1)
                         {
@@ -77,7 +77,7 @@ public class Drop : MonoBehaviour, IDropHandler
                 }
                 else if (estado == "Defensa1" || estado == "Defensa2")
                 {
-                    if (card.gettipo() == "Defensa" && Mazo_personal.GetComponent<Mazos>().Ficha_ataque1==false)
+                    if (card.gettipo() == "Defensa" && Mazo_personal.GetComponent<Mazos>().Ficha_ataque==false)
                     {
                         if (panel.transform.childCount < 1)
                         {

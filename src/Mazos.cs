@@ -21,7 +21,7 @@ public class Mazos : MonoBehaviour
 
     private List<GameObject> cards_empate;
     private int drawcards = 5;
-    private bool Ficha_ataque;
+    private bool ficha_ataque;
     private bool cartas_en_tienda;
     void Start()
     {
@@ -425,6 +425,6 @@ public class Mazos : MonoBehaviour
     }
 
     public List<GameObject> Cards_empate { get => cards_empate; set => cards_empate = value; }
-    public bool Ficha_ataque1 { get => Ficha_ataque; set => Ficha_ataque = value; }
+    public bool Ficha_ataque { get => ficha_ataque; set => ficha_ataque = value; }
     public bool Cartas_en_tienda { get => cartas_en_tienda; set => cartas_en_tienda = value; }
 }

@@ -16,12 +16,12 @@ using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Unity runs Awake before OnEnable on the same object, so Controls1 already exists when OnEnable
+/// Unity runs Awake before OnEnable on the same object, so Controls already exists when OnEnable
 /// enables it.
 /// </summary>
 public class New_Menu : MonoBehaviour
 {
-    private InputMaster Controls;
+    private InputMaster controls;
     [Header("Paneles")]
     [SerializeField] private GameObject menu_new;
     [SerializeField] private GameObject selector;
@@ -50,23 +50,23 @@ public class New_Menu : MonoBehaviour
     private bool focus_mazos;
 
     public GameObject Boton_inventario { get => boton_inventario; set => boton_inventario = value; }
-    public InputMaster Controls1 { get => Controls; set => Controls = value; }
+    public InputMaster Controls { get => controls; set => controls = value; }
 
     private void OnEnable()
     {
-        Controls1.Enable();
+        Controls.Enable();
     }
 
     void Awake()
     {
-        Controls1 = new InputMaster();
+        Controls = new InputMaster();
 
         // Menu closes the whole menu and Back closes only the centre panels; Select and Accept
         // only play sounds and leave navigation to the EventSystem.
-        Controls1.UIMenus.Menu.performed += _ => Salir_Menu();
-        Controls1.UIMenus.Back.performed += _ => Ventana_Medio_Back();
-        Controls1.UIMenus.Select.performed += _ => sonido_movimiento();
-        Controls1.UIMenus.Accept.performed += _ => sonido_aceptar();
+        Controls.UIMenus.Menu.performed += _ => Salir_Menu();
+        Controls.UIMenus.Back.performed += _ => Ventana_Medio_Back();
+        Controls.UIMenus.Select.performed += _ => sonido_movimiento();
+        Controls.UIMenus.Accept.performed += _ => sonido_aceptar();
     }
 
     private void sonido_movimiento()
@@ -83,7 +83,7 @@ public class New_Menu : MonoBehaviour
     {
         // Menu input is off for the 0.25 s slide and comes back on in conf_controles_fin, so Menu
         // or Back can't start a competing tween mid-slide.
-        Controls1.Disable();
+        Controls.Disable();
         // Clearing the selection first makes the following call apply even when boton_opciones is
         // already selected.
         EventSystem.current.SetSelectedGameObject(null);
@@ -102,7 +102,7 @@ public class New_Menu : MonoBehaviour
     /// </summary>
     private void conf_controles_fin()
     {
-        Controls1.Enable();
+        Controls.Enable();
         focus_option = false;
         focus_inventario = false;
         focus_mazos = false;
@@ -116,7 +116,7 @@ public class New_Menu : MonoBehaviour
     {
         // Input stays disabled after the slide; terminado gives control to
         // Player.instancia.Controls, and only OnEnable turns this menu's input back on.
-        Controls1.Disable();
+        Controls.Disable();
         selector.SetActive(false);
         LeanTween.moveLocalY(panel_options, -455, 0.25f);
         LeanTween.moveLocalY(panel_Inventario, -455, 0.25f);

@@ -30,10 +30,10 @@ public class Rebinding : MonoBehaviour
 
         bindingNameText.text = "esperando...";
 
-        Menu.Controls1.UIMenus.Disable();
+        Menu.Controls.UIMenus.Disable();
         // Menu navigation is turned off while waiting, so the pressed control is not also taken as
         // a menu action.
-        Menu.Controls1.Configuration.Enable();
+        Menu.Controls.Configuration.Enable();
         if(keybord){
             Action.action.Disable();
 
@@ -70,8 +70,8 @@ public class Rebinding : MonoBehaviour
         // The operation holds memory until disposed, and a new one is created on every
         // StartRebinding call.
         rebindingOperation.Dispose();
-        Menu.Controls1.UIMenus.Enable();
-        Menu.Controls1.Configuration.Disable();
+        Menu.Controls.UIMenus.Enable();
+        Menu.Controls.Configuration.Disable();
 
         Action.action.Enable();
     }

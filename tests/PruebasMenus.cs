@@ -123,20 +123,20 @@ public class PruebasMenus
         Opciones();
         Hacer("call PanelOpciones Configurar_Controles", "wait 0.3", "call FilaTeclado StartRebinding");
         Assert.Equal("esperando...", De<TMP_Text>("FilaTeclado/Etiqueta").text);
-        Assert.False(Todo("NuevoMenu").GetComponent<New_Menu>().Controls1.UIMenus.Select.enabled);
+        Assert.False(Todo("NuevoMenu").GetComponent<New_Menu>().Controls.UIMenus.Select.enabled);
         Hacer("pad buttonSouth", "wait 0.2");
         Assert.Equal("esperando...", De<TMP_Text>("FilaTeclado/Etiqueta").text);
         Hacer("key q", "wait 0.2");
         Assert.Equal("Q", De<TMP_Text>("FilaTeclado/Etiqueta").text);
         Assert.Equal("<Keyboard>/q", Escenas.acciones.new_player.Aceptar.bindings[0].overridePath);
-        Assert.True(Todo("NuevoMenu").GetComponent<New_Menu>().Controls1.UIMenus.Select.enabled);
+        Assert.True(Todo("NuevoMenu").GetComponent<New_Menu>().Controls.UIMenus.Select.enabled);
 
         Hacer("call FilaMando StartRebinding", "key w", "pad buttonSouth", "wait 0.2");
         Assert.Equal("Button South", De<TMP_Text>("FilaMando/Etiqueta").text);
         Assert.Equal("<Gamepad>/buttonSouth", Escenas.acciones.new_player.Menu.bindings[0].effectivePath);
         Hacer("call FilaMando StartRebinding", "pad buttonEast", "wait 0.2");
         Assert.Equal("Button East", De<TMP_Text>("FilaMando/Etiqueta").text);
-        Assert.True(Todo("NuevoMenu").GetComponent<New_Menu>().Controls1.UIMenus.Select.enabled);
+        Assert.True(Todo("NuevoMenu").GetComponent<New_Menu>().Controls.UIMenus.Select.enabled);
     }
 
     // Con el efecto del Nexus en el inventario, p abre el menu viejo.
