@@ -58,7 +58,7 @@ public class Player : MonoBehaviour
     private GameObject panelsalida;
     private GameObject paneltransicion;
     private menu_principal_personal selector_principal;
-    private menu_Inventario inventario_temp;
+    private menu_Inventario inventario;
     private bool pause;
     private Time_and_Transition transitions;
     private Mundo_Container mundo_info; //controla la info del mundo
@@ -150,7 +150,7 @@ public class Player : MonoBehaviour
             menu.SetActive(false);
             selector_principal = panelprincipal.GetComponent<menu_principal_personal>();
             panelInventario.GetComponent<menu_Inventario>().Despertar();
-            inventario_temp = panelInventario.GetComponent<menu_Inventario>();
+            inventario = panelInventario.GetComponent<menu_Inventario>();
             transitionanim = paneltransicion.GetComponent<Animator>();
             Animaciones_player = GetComponent<Animator>();
 
@@ -455,9 +455,9 @@ public class Player : MonoBehaviour
     public void AddEfecto(GameObject efecto_objeto)
     {
         Efectos efecto_actual = efecto_objeto.GetComponent<Efectos>();
-        GameObject[] Slotsini = inventario_temp.getSlots();
+        GameObject[] Slotsini = inventario.getSlots();
 
-        for (int i = 0; i < inventario_temp.getnumero_de_slots(); i++)// cuando agarras un efecto te lleva su valor y el objeto a su casilla
+        for (int i = 0; i < inventario.getnumero_de_slots(); i++)// cuando agarras un efecto te lleva su valor y el objeto a su casilla
         {
 
             if (Slotsini[i].GetComponent<Slot>().getEmpty())
@@ -542,7 +542,7 @@ public class Player : MonoBehaviour
     {
         return aceptar;
     }
-    public GameObject Getanegado_sonido()
+    public GameObject Getnegado_sonido()
     {
         return negado;
     }

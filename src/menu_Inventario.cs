@@ -701,9 +701,9 @@ public class menu_Inventario : MonoBehaviour
 
     }
 
-    public void setfocus(bool j)
+    public void setfocus(bool focus)
     {
-        focus = j;
+        this.focus = focus;
     }
 
     public bool getfocus()

@@ -91,11 +91,11 @@ public class menu_principal_personal : MonoBehaviour
                             gameObject.SetActive(false);
                             break;
                         case 2:
-                            sonido.Sonido(player.Getanegado_sonido(), player.transform.position, 1f);
+                            sonido.Sonido(player.Getnegado_sonido(), player.transform.position, 1f);
 
                             break;
                         case 3:
-                            sonido.Sonido(player.Getanegado_sonido(), player.transform.position, 1f);
+                            sonido.Sonido(player.Getnegado_sonido(), player.transform.position, 1f);
 
                             break;
                         case 4:
@@ -140,9 +140,9 @@ public class menu_principal_personal : MonoBehaviour
         }
     }
 
-    public void setfocus(bool j) 
+    public void setfocus(bool focus) 
     {
-        focus = j;
+        this.focus = focus;
     }
     
     public bool getfocus()

@@ -97,9 +97,9 @@ public class menu_salida : MonoBehaviour
         }
     }
 
-    public void setfocus(bool j)
+    public void setfocus(bool focus)
     {
-        focus = j;
+        this.focus = focus;
     }
 
     public bool getfocus()
