@@ -765,7 +765,7 @@ public class CardGame : MonoBehaviour
 
         if(empate.Titulo1.ToString().Equals("Victoria") || (empate.Titulo1.ToString().Equals("Empate_Victoria")))
         {
-            if(cards_empate[0].GetComponent<Card>().gettipo().ToString() == "Especiales")
+            if(cards_empate[0].GetComponent<Card>().gettipo() == "Especiales")
             {
                 cards_empate[0].GetComponent<Card>().setselected_aliado(true);
                 cards_empate[0].GetComponent<Card>().setselected_enemigo(false);
@@ -782,7 +782,7 @@ public class CardGame : MonoBehaviour
         }
         else
         {
-            if (cards_empate[0].GetComponent<Card>().gettipo().ToString() == "Especiales")
+            if (cards_empate[0].GetComponent<Card>().gettipo() == "Especiales")
             {
                 cards_empate[0].GetComponent<Card>().setselected_aliado(false);
                 cards_empate[0].GetComponent<Card>().setselected_enemigo(true);
