@@ -197,7 +197,7 @@ public class Player : MonoBehaviour
 
                     AddEfecto(objeto_en_colision);
                     info.Agarrando_efectos(objeto_en_colision.GetComponent<Efectos>().getNombre());
-                    panelInventario.GetComponent<menu_Inventario>().RefrescarContenido();
+                    inventario.RefrescarContenido();
                     Destroy(objeto_en_colision.GetComponent<Efectos>());
                 }
             }
@@ -474,8 +474,8 @@ public class Player : MonoBehaviour
                 Slotsini[i].GetComponent<Slot>().setSprite_Player(efecto_actual.getSprite_Player());
                 Slotsini[i].GetComponent<Slot>().setefecto_num(efecto_actual.getefecto());
                 Slotsini[i].GetComponent<Slot>().setEmpty(false);
-                panelInventario.GetComponent<menu_Inventario>().setSlots(Slotsini);
-                panelInventario.GetComponent<menu_Inventario>().setslotsactivados(panelInventario.GetComponent<menu_Inventario>().getslotsactivados() + 1);
+                inventario.setSlots(Slotsini);
+                inventario.setslotsactivados(inventario.getslotsactivados() + 1);
                 break;
             }
         }
